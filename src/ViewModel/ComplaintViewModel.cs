@@ -94,7 +94,7 @@ namespace TextVoiceConvert.ViewModel
 
                     using (HttpClient http = new HttpClient())
                     using (StringContent content = new StringContent(JsonConvert.SerializeObject(taskData), Encoding.UTF8, "application/json"))
-                    using (HttpResponseMessage res = await http.PostAsync("https://feedback.example/Statistics_branch/api/saveComplaints", content))
+                    using (HttpResponseMessage res = await http.PostAsync(Helper.AnalysisReportHelper.ServerAddress + "saveComplaints", content))
                     {
                         var temp = await res.Content.ReadAsStringAsync();
                         // Success is a plain text match on the raw reply. The code must be the
@@ -117,7 +117,7 @@ namespace TextVoiceConvert.ViewModel
         }
         private void Close()
         {
-
+            CloseAction?.Invoke();
         }
         private void CustomerService()
         {
