@@ -9,6 +9,7 @@ using System;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace TextVoiceConvert.ViewModel
@@ -87,7 +88,8 @@ namespace TextVoiceConvert.ViewModel
                 return;
             }
             // The post runs on a worker thread, and Close() below runs at once without waiting for
-            // the reply.
+            // the reply. The reply's box is shown back on the UI thread, since WPF windows need it.
+            SynchronizationContext uiContext = SynchronizationContext.Current;
             Task.Run(async () => {
                 try {
                     var taskData = new { app = "幂果文字转语音", appId = "YOUR_APP_ID", deviceType = "windows", content = SubmitContent, userId = AppManager.Current.Account.User.Id, order = OrderId, contact = ContactInformation };
@@ -101,16 +103,16 @@ namespace TextVoiceConvert.ViewModel
                         // string "200", so a numeric 200 counts as failure.
                         if (temp.Contains("\"code\":\"200\""))
                         {
-                            HandyControl.Controls.MessageBox.Success("提交成功！");
+                            uiContext.Post(_ => HandyControl.Controls.MessageBox.Success("提交成功！"), null);
                         }
                         else
                         {
-                            HandyControl.Controls.MessageBox.Error("提交失败！");
+                            uiContext.Post(_ => HandyControl.Controls.MessageBox.Error("提交失败！"), null);
                         }
                     }
                 }
                 catch (Exception) {
-                   
+                    uiContext.Post(_ => HandyControl.Controls.MessageBox.Error("提交失败！"), null);
                 }
             });
             Close();

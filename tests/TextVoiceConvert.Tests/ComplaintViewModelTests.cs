@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 using TextVoiceConvert.ViewModel;
 using Xunit;
@@ -12,13 +13,44 @@ namespace TextVoiceConvert.Tests
 {
     public class ComplaintViewModelTests
     {
-        [Fact]
-        public async Task SubmitPostsTheComplaintAndClosesTheDialog()
+        // Stands for the UI thread's context: keeps the box that the reply hands to it.
+        class UiContext : SynchronizationContext
+        {
+            public TaskCompletionSource<Action> Posted { get; } = new TaskCompletionSource<Action>();
+
+            public override void Post(SendOrPostCallback d, object state) => Posted.TrySetResult(() => d(state));
+        }
+
+        // The box needs WPF, which this test host does not load: the stack of its failure names the box.
+        static async Task<string> ShownBox(UiContext ui)
+        {
+            Action box = await ui.Posted.Task.WaitAsync(TimeSpan.FromSeconds(10));
+            return Record.Exception(box).StackTrace;
+        }
+
+        static string FreeAddress()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             string address = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
             probe.Stop();
+            return address;
+        }
+
+        static UiContext SubmitOnUiThread(ComplaintViewModel viewModel)
+        {
+            UiContext ui = new UiContext();
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(ui);
+            viewModel.SubmitCommand.Execute(null);
+            SynchronizationContext.SetSynchronizationContext(previous);
+            return ui;
+        }
+
+        [Fact]
+        public async Task SubmitPostsTheComplaintAndClosesTheDialog()
+        {
+            string address = FreeAddress();
             using HttpListener server = new HttpListener();
             server.Prefixes.Add(address);
             server.Start();
@@ -26,17 +58,29 @@ namespace TextVoiceConvert.Tests
             bool closed = false;
             ComplaintViewModel viewModel = new ComplaintViewModel { SubmitContent = "声音太小", OrderId = "A1", ContactInformation = "13812345678", CloseAction = () => closed = true };
 
-            viewModel.SubmitCommand.Execute(null);
+            UiContext ui = SubmitOnUiThread(viewModel);
 
             Assert.True(closed);
             HttpListenerContext request = await server.GetContextAsync().WaitAsync(TimeSpan.FromSeconds(10));
             Assert.Equal("/saveComplaints", request.Request.Url.AbsolutePath);
             JObject body = JObject.Parse(new StreamReader(request.Request.InputStream).ReadToEnd());
-            request.Response.Close();
+            request.Response.Close(System.Text.Encoding.UTF8.GetBytes("{\"code\":\"200\"}"), false);
             Assert.Equal("声音太小", (string)body["content"]);
             Assert.Equal("A1", (string)body["order"]);
             Assert.Equal("13812345678", (string)body["contact"]);
             Assert.Equal(AppManager.Current.Account.User.Id, (string)body["userId"]);
+            Assert.Contains("MessageBox.Success", await ShownBox(ui));
+        }
+
+        [Fact]
+        public async Task SubmitReportsAFailedPostOnTheUiThread()
+        {
+            Environment.SetEnvironmentVariable("STATISTICS_SERVER", FreeAddress());
+            ComplaintViewModel viewModel = new ComplaintViewModel { SubmitContent = "声音太小", OrderId = "A1", ContactInformation = "13812345678" };
+
+            UiContext ui = SubmitOnUiThread(viewModel);
+
+            Assert.Contains("MessageBox.Error", await ShownBox(ui));
         }
 
         [Theory]
