@@ -13,7 +13,7 @@ namespace TextVoiceConvert.Views
     /// </summary>
     public partial class SettingPageControl : System.Windows.Controls.UserControl
     {
-        public string currentlaungName = "zh_CN.xaml";
+        public string currentLanguageName = "zh_CN.xaml";
         public SettingPageControl()
         {
             InitializeComponent();
@@ -27,13 +27,11 @@ namespace TextVoiceConvert.Views
             {
                 return;
             }
-            string laungName = LanguageCombox.SelectedValue?.ToString();
-            Application.Current.Resources.MergedDictionaries[0].Source = new Uri("pack://application:,,,/TextVoiceConvert;component/Resources/" + laungName);
-            currentlaungName = laungName;
+            string languageName = LanguageCombox.SelectedValue.ToString();
+            Application.Current.Resources.MergedDictionaries[0].Source = new Uri("pack://application:,,,/TextVoiceConvert;component/Resources/" + languageName);
+            currentLanguageName = languageName;
 
-            List<KeyValuePair<string, object>> parameters = new List<KeyValuePair<string, object>>();
-            parameters.Add(new KeyValuePair<string, object>("laungName", laungName));
-            Helper.AnalysisReportHelper.SendCustomEvent("language_slection", new Dictionary<string, object> { { "language_slection", laungName } });
+            Helper.AnalysisReportHelper.SendCustomEvent("language_slection", new Dictionary<string, object> { { "language_slection", languageName } });
         }
 
         /// <summary>
@@ -67,7 +65,7 @@ namespace TextVoiceConvert.Views
             LanguageCombox.SelectedIndex = 0;
         }
 
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void BackButton_Click(object sender, RoutedEventArgs e)
         {
             // Both flags are set on the shared MainViewModel, so the settings view hides and the
             // converter shows together.
