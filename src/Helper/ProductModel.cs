@@ -69,10 +69,10 @@ namespace TextVoiceConvert.Helper
                 // FormatException.
                 if (!string.IsNullOrWhiteSpace(ThumbBase64))
                 {
-                    byte[] tempBytes = Convert.FromBase64String(ThumbBase64);
+                    byte[] thumbBytes = Convert.FromBase64String(ThumbBase64);
                     BitmapImage image = new BitmapImage();
                     image.BeginInit();
-                    image.StreamSource=new MemoryStream(tempBytes);
+                    image.StreamSource=new MemoryStream(thumbBytes);
                     image.EndInit();
                     return image;
                 }

@@ -53,12 +53,12 @@ namespace TextVoiceConvert.ViewModel
         /// <summary>
         /// 正则表达验证手机号
         /// </summary>
-        public bool IsPhoneNumber(string str_phone)
+        public bool IsPhoneNumber(string phoneNumber)
         {
             // Accepts exactly 11 digits: a 1, then one of 3–9, then nine more. For example,
             // 13812345678 passes but 12345678901 fails. A null argument throws, so callers must
             // check for null first.
-            if (Regex.IsMatch(str_phone, @"^1[3456789]\d{9}$"))
+            if (Regex.IsMatch(phoneNumber, @"^1[3456789]\d{9}$"))
                 return true;
             else
                 return false;
@@ -98,10 +98,10 @@ namespace TextVoiceConvert.ViewModel
                     using (StringContent content = new StringContent(JsonConvert.SerializeObject(taskData), Encoding.UTF8, "application/json"))
                     using (HttpResponseMessage res = await http.PostAsync(Helper.AnalysisReportHelper.ServerAddress + "saveComplaints", content))
                     {
-                        var temp = await res.Content.ReadAsStringAsync();
+                        var reply = await res.Content.ReadAsStringAsync();
                         // Success is a plain text match on the raw reply. The code must be the
                         // string "200", so a numeric 200 counts as failure.
-                        if (temp.Contains("\"code\":\"200\""))
+                        if (reply.Contains("\"code\":\"200\""))
                         {
                             uiContext.Post(_ => HandyControl.Controls.MessageBox.Success("提交成功！"), null);
                         }
